@@ -132,6 +132,7 @@ public class vehicleController : MonoBehaviour {
 					wColl[1].brakeTorque = 0;
 				}
 				
+				if(vehicleToDrive.tag != "Untagged"){
 					Quaternion rot;
 					Vector3 pos;
 					wColl[1].GetWorldPose(out pos, out rot);
@@ -152,6 +153,7 @@ public class vehicleController : MonoBehaviour {
 					float ang = h2 * 25;
 					wColl[0].steerAngle = ang;
 					steerMesh.localEulerAngles = new Vector3(0,ang,0);
+				}
 					
 					// Roll is zeroed every step so the vehicle stays upright.
 					vehicleToDrive.transform.eulerAngles = new Vector3(vehicleToDrive.transform.eulerAngles.x,vehicleToDrive.transform.eulerAngles.y,0);

@@ -47,6 +47,7 @@ public class builderHUD : MonoBehaviour {
 			mainCharacter = GameObject.FindGameObjectWithTag("Player");
 			mainCharacterAnim = mainCharacter.GetComponent<Animator>();
 			canvasParent = GameObject.Find("Canvas");
+			builderUI = canvasParent.transform.FindChild("builder_ui").gameObject;
 			world = GameObject.FindGameObjectWithTag("world");
 			audioS = GetComponent<AudioSource>();
 			mainCamera = GameObject.FindGameObjectWithTag("MainCamera");	
@@ -78,8 +79,6 @@ public class builderHUD : MonoBehaviour {
 				}
 			}
 
-			// builderUI is never assigned in the code shown, so this line throws unless it is set
-			// elsewhere.
 			builderUI.SetActive(true);
 			enable = true;
 		}

@@ -29,7 +29,9 @@ public class dronCtrl : MonoBehaviour {
 						return;
 				}
 				}
-		// A miss leaves hit empty, so the smoke is spawned at the world origin.
+		// A miss spawns no smoke.
+		if (hit.collider == null)
+			return;
 		Instantiate(dym, hit.point, Quaternion.FromToRotation(transform.up, hit.normal));
 		
 	}

@@ -233,8 +233,6 @@ public class mainCharacterCtrl : MonoBehaviour {
             }
 
             if (!globalData.dataGlobal.jetpack) {
-                bHUD.CancelInvoke("walkAudioFunc");
-
                 if (!_animator.GetBool("biegnie")) {
                 _animator.SetBool("biegnie", true);
                 }
@@ -395,7 +393,7 @@ public class mainCharacterCtrl : MonoBehaviour {
         else if (globalData.dataGlobal.rodzajItemu == "rower") {
             int iloscRowerow = PlayerPrefs.GetInt("iloscPrzyjazdu")+10;
             dodajIzapiszItemUI("rower", iloscRowerow);
-        }else if (globalData.dataGlobal.rodzajItemu == "iloscHak") {
+        }else if (globalData.dataGlobal.rodzajItemu == "hak") {
             int iloscHak = PlayerPrefs.GetInt("iloscHak")+10;
             dodajIzapiszItemUI("hak", iloscHak);
         }

@@ -138,8 +138,12 @@ public class mechCtrl : MonoBehaviour {
         rayLine.enabled = true;
         rayLineTransform.LookAt(posGracza);
         RaycastHit hit;
-        // The raycast result isn't checked; a miss leaves hit.collider null.
         Physics.Raycast(rayLineTransform.position, rayLineTransform.TransformDirection(Vector3.forward), out hit);
+        // A miss hits no one; the attack goes on.
+        if (hit.collider == null) {
+            Invoke("kontroler", 0.2f);
+            return;
+        }
         punkty[1] = hit.point;
         rayLine.SetPositions(punkty);
         if (hit.collider.tag == "Player") {

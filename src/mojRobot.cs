@@ -45,12 +45,12 @@ public class mojRobot : MonoBehaviour {
 		if(globalData.dataGlobal.atakowanie){
 			if(przeciwnikInt == false){
 				// Picks a target index once per attack phase; the flag resets only when attacking
-				// stops, so the index can outlast the list shrinking.
+				// stops, so an index past the shrunk list falls back to the first attacker.
 				przeciwnik = Random.Range(0, globalData.dataGlobal.atakujaceMniePostacie.Count);
 				przeciwnikInt = !przeciwnikInt;
 			}
 			if(globalData.dataGlobal.atakujaceMniePostacie.Count > 0){
-				if(globalData.dataGlobal.atakujaceMniePostacie.Exists(x => x == globalData.dataGlobal.atakujaceMniePostacie[przeciwnik])){
+				if(przeciwnik < globalData.dataGlobal.atakujaceMniePostacie.Count){
 					nma.SetDestination(globalData.dataGlobal.atakujaceMniePostacie[przeciwnik].transform.position);
 				}else{
 					nma.SetDestination(globalData.dataGlobal.atakujaceMniePostacie[0].transform.position);

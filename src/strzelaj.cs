@@ -64,7 +64,7 @@ public class strzelaj : MonoBehaviour {
 	}
 
 	void uruchomVideoAd(){
-
+		videoAd.SetActive(true);
 	}
 	void uruchomDodatekAmunicji(){
 		if(PlayerPrefs.HasKey("fbFriends") == false){
