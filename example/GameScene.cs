@@ -189,8 +189,10 @@ public static class GameScene {
 		}
 
 		// The hero, with its children in the order the scripts read them.
-		GameObject hero = Obj("main_character", null, new Vector3(0, 1, 0), "Player");
-		hero.AddComponent<CharacterController>();
+		GameObject hero = Obj("main_character", null, Vector3.zero, "Player");
+		CharacterController cc = hero.AddComponent<CharacterController>();
+		cc.center = new Vector3(0, 1.25f, 0);
+		cc.height = 2.5f;
 		Animator heroAnim = hero.AddComponent<Animator>();
 		heroAnim.Play("idle_maincharacter");
 		Transition(heroAnim, "bazooka_hak", "bazooka_stoi", 0f, "hak");
@@ -418,7 +420,7 @@ public static class GameScene {
 		Points("p_cywile", "p_cywile", new Vector3(20, 1, 40), new Vector3(-20, 1, 50), new Vector3(30, 1, 80), new Vector3(0, 1, -50));
 		tworzenieItemow ti = Obj("itemy", null, Vector3.zero).AddComponent<tworzenieItemow>();
 		ti.items = items;
-		for (int i = 0; i < 8; i++) Obj("item_p" + i, ti.transform, new Vector3(-35 + 10 * i, 1, 25));
+		for (int i = 0; i < 8; i++) Obj("item_p" + i, ti.transform, new Vector3(-40 + 10 * i, 1, 25));
 		for (int i = 0; i < 2; i++) {
 			GameObject mineral = Obj(mineraly[i], Obj("punkt_mineralu" + i, null, new Vector3(15 + 4 * i, 1, -3)).transform, Vector3.zero, mineraly[i]);
 			mineral.AddComponent<MeshRenderer>();

@@ -39,8 +39,10 @@ namespace UnityEngine {
 	}
 
 	public class CharacterController : Collider {
+		public Vector3 center;
 		public float radius = 0.5f;
 		public float height = 2f;
+		internal override Vector3 Center { get { return center; } }
 		internal override Vector3 Size { get { return new Vector3(radius * 2, height, radius * 2); } }
 		public void Move(Vector3 motion) {
 			if (isActiveAndEnabled) transform.position = transform.position + motion;
