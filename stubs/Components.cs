@@ -65,7 +65,6 @@ namespace UnityEngine {
 	}
 
 	public class AudioSource : Behaviour {
-		public AudioClip clip;
 		public bool isPlaying;
 		/// <summary>The clips given to PlayOneShot, in order.</summary>
 		public List<AudioClip> oneShots = new List<AudioClip>();

@@ -40,7 +40,6 @@ namespace UnityEngine {
 		[NonSerialized] internal List<Component> components = new List<Component>();
 		[NonSerialized] public Transform transform;
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name, params Type[] types) {
 			this.name = name;
 			transform = Array.IndexOf(types, typeof(RectTransform)) >= 0 ? new RectTransform() : new Transform();

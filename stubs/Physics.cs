@@ -85,7 +85,6 @@ namespace UnityEngine {
 		public Collider collider;
 		public Vector3 point;
 		public Vector3 normal;
-		public float distance;
 		public Transform transform { get { return collider == null ? null : collider.transform; } }
 	}
 
@@ -226,7 +225,7 @@ namespace UnityEngine {
 				if (axis == 0) normal.x = -Math.Sign(dir[0]);
 				else if (axis == 1) normal.y = -Math.Sign(dir[1]);
 				else normal.z = -Math.Sign(dir[2]);
-				hitInfo = new RaycastHit { collider = c, point = origin + d * enter, normal = normal, distance = enter };
+				hitInfo = new RaycastHit { collider = c, point = origin + d * enter, normal = normal };
 			}
 			return hitInfo.collider != null;
 		}

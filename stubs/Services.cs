@@ -26,7 +26,7 @@ namespace UnityEngine {
 
 	public static class PlayerPrefs {
 		/// <summary>The file that Save writes and the first use reads (a setting; tests use their own).</summary>
-		public static string path = Environment.GetEnvironmentVariable("PLAYERPREFS_PATH") ?? "playerprefs.txt";
+		public static string path = Environment.GetEnvironmentVariable("PLAYERPREFS_PATH") ?? "playerprefs.prefs";
 		internal static Dictionary<string, object> values;
 
 		static Dictionary<string, object> Values() {
@@ -48,10 +48,6 @@ namespace UnityEngine {
 			return Values().TryGetValue(key, out v) && v is int ? (int)v : defaultValue;
 		}
 		public static void SetString(string key, string value) { Values()[key] = value; }
-		public static string GetString(string key) {
-			object v;
-			return Values().TryGetValue(key, out v) && v is string ? (string)v : "";
-		}
 		public static bool HasKey(string key) { return Values().ContainsKey(key); }
 		public static void DeleteKey(string key) { Values().Remove(key); }
 		public static void Save() {
@@ -71,7 +67,7 @@ namespace UnityEngine {
 		public static void LoadLevel(int index) { Engine.LoadScene(index); }
 	}
 
-	public enum KeyCode { None, Escape }
+	public enum KeyCode { Escape }
 
 	public static class Input {
 		static Dictionary<string, float> axes = new Dictionary<string, float>();

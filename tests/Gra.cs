@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -46,5 +47,15 @@ public abstract class Gra : IDisposable {
 
 	protected static void NoErrors() {
 		Assert.Equal("", string.Join("\n", Engine.errors));
+	}
+
+	// Puts the hero 70 in front of the mechs and lets the reticle settle on the nearest one.
+	protected static mechCtrl FaceTheMechs(float height = 1) {
+		Play();
+		Hero.position = new Vector3(0, height, -270);
+		Cmd("wait 2");
+		GameObject mech = Gd.auta.Where(a => a.tag == "mech").OrderBy(a => Vector3.Distance(a.transform.position, Obj("auto_target").transform.position)).First();
+		Assert.Equal(mech.transform.position + new Vector3(0, 6, 0), Gd.cel);
+		return mech.GetComponent<mechCtrl>();
 	}
 }

@@ -200,16 +200,6 @@ public class JobsTests : Gra {
 		NoErrors();
 	}
 
-	// Puts the hero 70 in front of the mechs and lets the reticle settle on the nearest one.
-	static mechCtrl FaceTheMechs() {
-		Play();
-		Hero.position = new Vector3(0, 1, -270);
-		Cmd("wait 2");
-		GameObject mech = Gd.auta.Where(a => a.tag == "mech").OrderBy(a => Vector3.Distance(a.transform.position, Obj("auto_target").transform.position)).First();
-		Assert.Equal(mech.transform.position + new Vector3(0, 6, 0), Gd.cel);
-		return mech.GetComponent<mechCtrl>();
-	}
-
 	[Fact]
 	public void J14_MechsAreShotAndComeBack() {
 		mechCtrl mech = FaceTheMechs();
@@ -433,7 +423,8 @@ public class JobsTests : Gra {
 		string nick = Comp<InputField>("nickPole").text;
 		Assert.StartsWith("Quest", nick);
 		Cmd("tap nick ok", "wait 0.2");
-		Assert.Equal(nick, PlayerPrefs.GetString("playerName"));
+		PlayerPrefs.Save();
+		Assert.Contains("s\tplayerName\t" + nick, System.IO.File.ReadAllLines(prefs));
 		Assert.True(Obj("connection").activeSelf);
 		Assert.Null(Obj("multi"));
 		Cmd("tap strzelaj_multi strzelanie");
