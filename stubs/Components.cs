@@ -13,7 +13,7 @@ namespace UnityEngine {
 		public bool isVisible {
 			get {
 				if (!isActiveAndEnabled) return false;
-				foreach (Camera c in Camera.All())
+				foreach (Camera c in Engine.Enabled<Camera>())
 					if (c.Sees(transform.position)) return true;
 				return false;
 			}
@@ -32,15 +32,7 @@ namespace UnityEngine {
 		const float Width = 1280, Height = 720, Far = 1000;
 		public float fieldOfView = 60f;
 
-		internal static List<Camera> All() {
-			List<Camera> all = new List<Camera>();
-			foreach (GameObject o in Engine.objects)
-				if (o.activeInHierarchy)
-					foreach (Camera c in o.GetComponents<Camera>())
-						if (c.enabled) all.Add(c);
-			return all;
-		}
-		public static Camera main { get { return All().Find(c => c.tag == "MainCamera"); } }
+		public static Camera main { get { return Engine.Enabled<Camera>().Find(c => c.tag == "MainCamera"); } }
 
 		public Vector3 WorldToScreenPoint(Vector3 p) {
 			Vector3 v = Quaternion.Inverse(transform.rotation) * (p - transform.position);

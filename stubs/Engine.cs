@@ -181,15 +181,18 @@ namespace UnityEngine {
 			sceneToLoad = index;
 		}
 
-		static List<MonoBehaviour> Live() {
-			List<MonoBehaviour> all = new List<MonoBehaviour>();
-			foreach (GameObject o in objects.ToArray())
-				if (o.activeInHierarchy) all.AddRange(o.GetComponents<MonoBehaviour>());
+		// The enabled components of type T on active objects.
+		internal static List<T> Enabled<T>() where T : Behaviour {
+			List<T> all = new List<T>();
+			foreach (GameObject o in objects)
+				if (o.activeInHierarchy)
+					foreach (T c in o.GetComponents<T>())
+						if (c.enabled) all.Add(c);
 			return all;
 		}
 
 		static void StartAll() {
-			foreach (MonoBehaviour b in Live()) {
+			foreach (MonoBehaviour b in Enabled<MonoBehaviour>()) {
 				if (b.started || !b.enabled || b.destroyed) continue;
 				b.started = true;
 				Send(b, "Start");
@@ -197,7 +200,7 @@ namespace UnityEngine {
 		}
 
 		static void Broadcast(string message) {
-			foreach (MonoBehaviour b in Live())
+			foreach (MonoBehaviour b in Enabled<MonoBehaviour>())
 				if (b.started && b.isActiveAndEnabled && !b.destroyed) Send(b, message);
 		}
 
@@ -218,10 +221,7 @@ namespace UnityEngine {
 			Time.frameDelta = dt * Time.timeScale;
 			StartAll();
 			Broadcast("Update");
-			foreach (GameObject o in objects.ToArray())
-				if (o.activeInHierarchy)
-					foreach (Behaviour b in o.GetComponents<Behaviour>())
-						if (b.enabled) b.Tick(Time.deltaTime);
+			foreach (Behaviour b in Enabled<Behaviour>()) b.Tick(Time.deltaTime);
 
 			List<Invocation> due = invokes.FindAll(i => i.time <= Time.time);
 			due.Sort((a, b) => a.time.CompareTo(b.time));

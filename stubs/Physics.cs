@@ -91,19 +91,10 @@ namespace UnityEngine {
 	public static class Physics {
 		internal static Dictionary<Tuple<Collider, Collider>, bool> pairs = new Dictionary<Tuple<Collider, Collider>, bool>();
 
-		static List<T> All<T>() where T : Behaviour {
-			List<T> all = new List<T>();
-			foreach (GameObject o in Engine.objects)
-				if (o.activeInHierarchy)
-					foreach (T c in o.GetComponents<T>())
-						if (c.enabled) all.Add(c);
-			return all;
-		}
-
 		// One fixed step: bodies move, wheels drive their body, then overlaps send their messages.
 		internal static void Step(float dt) {
 			Dictionary<Rigidbody, List<WheelCollider>> wheeled = new Dictionary<Rigidbody, List<WheelCollider>>();
-			foreach (WheelCollider w in All<WheelCollider>()) {
+			foreach (WheelCollider w in Engine.Enabled<WheelCollider>()) {
 				Rigidbody rb = w.attachedRigidbody;
 				if (rb == null) continue;
 				if (!wheeled.ContainsKey(rb)) wheeled[rb] = new List<WheelCollider>();
@@ -142,7 +133,7 @@ namespace UnityEngine {
 		}
 
 		static void Overlaps() {
-			List<Collider> all = All<Collider>().FindAll(c => !(c is WheelCollider));
+			List<Collider> all = Engine.Enabled<Collider>().FindAll(c => !(c is WheelCollider));
 			int n = all.Count;
 			Rigidbody[] body = new Rigidbody[n];
 			Vector3[] min = new Vector3[n], max = new Vector3[n];
@@ -201,7 +192,7 @@ namespace UnityEngine {
 			hitInfo = new RaycastHit();
 			Vector3 d = direction.normalized;
 			float best = maxDistance;
-			foreach (Collider c in All<Collider>()) {
+			foreach (Collider c in Engine.Enabled<Collider>()) {
 				if (c is WheelCollider) continue;
 				Vector3 min, max;
 				c.Box(out min, out max);
