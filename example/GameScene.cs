@@ -406,7 +406,6 @@ public static class GameScene {
 		// The hero's links to the scene.
 		vc.characterAnim = heroAnim;
 		vc.vehicleSpeed = 300;
-		vc.bikeBrake = Named<AudioClip>("bikeBrake");
 		vc.bHUD = bHUD;
 		vc.stop_btn = stop;
 		vc.gaz_btn = gaz;

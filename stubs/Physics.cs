@@ -6,7 +6,7 @@ using System.Collections.Generic;
 namespace UnityEngine {
 	public class Collider : Behaviour {
 		public bool isTrigger;
-		public Rigidbody attachedRigidbody {
+		internal Rigidbody attachedRigidbody {
 			get {
 				for (Transform t = transform; !(t is null); t = t.parent) {
 					Rigidbody rb = t.GetComponent<Rigidbody>();
