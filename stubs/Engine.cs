@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine's player loop: one static world, the frame with fixed steps and
 // scaled time, messages by name, Invoke, coroutines, deferred Destroy, Instantiate and scene loads.
-// Reset, Load, MakePrefab, Frame, buildScene and said are the host's part.
+// Reset, Load, MakePrefab, FindAny, Frame, Run, Call, buildScene, said and errors are the host's part.
 using System;
 using System.Collections;
 using System.Collections.Generic;
