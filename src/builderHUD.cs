@@ -159,6 +159,10 @@ public class builderHUD : MonoBehaviour {
 		}
 	}
 
+	void Update () {
+		updateMesh();
+	}
+
 	void updateMesh () {
 		// Runs only in builder mode while nothing is being placed. Cells tagged grid_on within 700
 		// units of the builder camera are shown and all other cells are hidden.

@@ -378,8 +378,7 @@ public class mainCharacterCtrl : MonoBehaviour {
     }
 
     /// <summary>
-    /// The rocket, jetpack and bike branches add 10 to the stored count; dodajIzapiszItemUI only
-    /// accepts "hak" for hooks.
+    /// The rocket, jetpack, bike, hook and robot branches add 10 to the stored count.
     /// </summary>
     public void dodajNagrode() {
         if (globalData.dataGlobal.rodzajItemu == "rakieta") {
@@ -396,6 +395,9 @@ public class mainCharacterCtrl : MonoBehaviour {
         }else if (globalData.dataGlobal.rodzajItemu == "hak") {
             int iloscHak = PlayerPrefs.GetInt("iloscHak")+10;
             dodajIzapiszItemUI("hak", iloscHak);
+        }else if (globalData.dataGlobal.rodzajItemu == "robot") {
+            int iloscRobot = PlayerPrefs.GetInt("iloscRobot")+10;
+            dodajIzapiszItemUI("robot", iloscRobot);
         }
     }
 

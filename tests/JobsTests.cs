@@ -163,7 +163,7 @@ public class JobsTests : Gra {
 	public void J12_LevelUpAndReward() {
 		Play();
 		PlayerPrefs.SetInt("exp", 99);
-		Gd.rodzajItemu = "hak";
+		Gd.rodzajItemu = "robot";
 		Cmd("wait 1.5", "tap strzelaj strzelanie");
 		Assert.True(Until(() => PlayerPrefs.GetInt("level") == 1, 3));
 		Assert.Equal("1", Text("level"));
@@ -171,10 +171,10 @@ public class JobsTests : Gra {
 		Cmd("wait 1.1");
 		Assert.Equal("anim_levelUp", Comp<Animator>("levelUp").state);
 		Assert.Equal("x10", Text("iloscNagrody"));
-		Assert.Equal("hak", Comp<Image>("nagrodaImg").sprite.name);
+		Assert.Equal("robot", Comp<Image>("nagrodaImg").sprite.name);
 		Cmd("tap main_character dodajNagrode");
-		Assert.Equal(13, PlayerPrefs.GetInt("iloscHak"));
-		Assert.Equal("x13", Text("iloscHak"));
+		Assert.Equal(13, PlayerPrefs.GetInt("iloscRobot"));
+		Assert.Equal("x13", Text("iloscRobot"));
 	}
 
 	[Fact]
@@ -309,7 +309,10 @@ public class JobsTests : Gra {
 		Assert.True(Obj("builderCamera").activeSelf && Obj("builder_ui").activeSelf);
 		Assert.False(Comp<Camera>("Main Camera").enabled);
 		Assert.True(Comp<onTouchOpenEditor>("ikona").enabled);
-		Cmd("click ikona");
+		MeshRenderer[] cells = Obj("grid").transform.Cast<Transform>().Select(c => c.GetComponent<MeshRenderer>()).ToArray();
+		Assert.All(cells, c => Assert.True(c.enabled));
+		Cmd("click ikona", "wait 0.1");
+		Assert.All(cells, c => Assert.False(c.enabled));
 		Assert.True(Obj("dom_ui").activeSelf && Obj("grids_data").activeSelf);
 		Assert.False(Obj("builder_ui").activeSelf);
 		Assert.True(Comp<builderHUD>("gameCtrl").builderBuilding);

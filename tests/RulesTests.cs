@@ -79,7 +79,7 @@ public class RulesTests : Gra {
 	public void RewardKinds() {
 		Play();
 		foreach (string[] r in new[] { new[] { "rakieta", "iloscRakiet", "110" }, new[] { "jetpack", "iloscJetpack", "15" },
-				new[] { "rower", "iloscPrzyjazdu", "13" }, new[] { "hak", "iloscHak", "13" }, new[] { "robot", "iloscRobot", "3" } }) {
+				new[] { "rower", "iloscPrzyjazdu", "13" }, new[] { "hak", "iloscHak", "13" }, new[] { "robot", "iloscRobot", "13" } }) {
 			Gd.rodzajItemu = r[0];
 			Cmd("tap main_character dodajNagrode");
 			Assert.Equal(int.Parse(r[2]), PlayerPrefs.GetInt(r[1]));
