@@ -171,7 +171,8 @@ public static class GameScene {
 		mr.nma.stoppingDistance = 10;
 		mr.mojAnim = robot.AddComponent<Animator>();
 		robot.AddComponent<mojRobotCtrl>().audioS = robot.AddComponent<AudioSource>();
-		Box(robot, new Vector3(2, 2, 2)).center = new Vector3(0, 1, 0);
+		// Tall enough for the mech's ray, aimed 4 above its pivot.
+		Box(robot, new Vector3(2, 5, 2)).center = new Vector3(0, 2.5f, 0);
 		Body(robot, true);
 		mr.pktWystrzalu = Obj("pktWystrzalu", robot.transform, new Vector3(0, 1.5f, 3)).transform;
 		mr.rakieta = pociskRobota;
@@ -413,9 +414,9 @@ public static class GameScene {
 		vc.iBooton = ib;
 		vc.UIdata = new GameObject[] { strzelajBtn, celownikObj, bronieBtn, skok };
 
-		// The city.
-		Points("p_ulica", "p_ulica", new Vector3(10, 1, 150), new Vector3(-10, 1, 150), new Vector3(10, 1, 200), new Vector3(-10, 1, 200),
-			new Vector3(0, 1, 60), new Vector3(30, 1, 100));
+		// The city: the street runs straight ahead of the start, so a rocket aimed along it meets its cars.
+		Points("p_ulica", "p_ulica", new Vector3(0, 1, 150), new Vector3(0, 1, 200), new Vector3(0, 1, 180), new Vector3(0, 1, 120),
+			new Vector3(0, 1, 60), new Vector3(0, 1, 100));
 		Points("p_cywile", "p_cywile", new Vector3(20, 1, 40), new Vector3(-20, 1, 50), new Vector3(30, 1, 80), new Vector3(0, 1, -50));
 		tworzenieItemow ti = Obj("itemy", null, Vector3.zero).AddComponent<tworzenieItemow>();
 		ti.items = items;
@@ -448,7 +449,8 @@ public static class GameScene {
 		Obj("brakeEffect_sand", effects, Vector3.zero, "Untagged", false).AddComponent<ParticleSystem>();
 		Obj("rama", bike.transform, Vector3.zero).AddComponent<MeshRenderer>();
 
-		GameObject fabryka = Obj("fabryka", null, new Vector3(-40, 1, 120));
+		// Beyond the street's end: the reticle takes its hidden pieces when they are nearer than every car.
+		GameObject fabryka = Obj("fabryka", null, new Vector3(-40, 1, 300));
 		factory_ctrl fc = fabryka.AddComponent<factory_ctrl>();
 		Box(fabryka, new Vector3(20, 20, 20), true);
 		fc.whole = Obj("whole", fabryka.transform, Vector3.zero);

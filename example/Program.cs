@@ -46,6 +46,13 @@ public static class Host {
 				Show();
 				return;
 		}
+		if (w[0] == "show") {
+			string name = line.Trim().Substring(4).Trim();
+			o = Engine.FindAny(name);
+			if (o == null) Engine.Say("no object " + name);
+			else Engine.Say(o.name + (o.activeInHierarchy ? " active " : " inactive ") + o.transform.position + " scale " + o.transform.localScale);
+			return;
+		}
 		if (o == null) {
 			Engine.Say(w.Length > 1 ? "no object " + w[1] : "unknown command " + line);
 			return;

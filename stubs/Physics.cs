@@ -1,5 +1,6 @@
 // Stand-in for UnityEngine's physics: box colliders, trigger and collision messages, raycasts,
-// rigidbodies, the character controller and a simple wheel rule. No collision response.
+// rigidbodies, the character controller and a simple wheel rule. The only collision response: a
+// falling body rests on a solid collider below it.
 using System;
 using System.Collections.Generic;
 
@@ -109,10 +110,35 @@ namespace UnityEngine {
 						continue;
 					}
 					if (rb.useGravity) rb.velocity = rb.velocity + new Vector3(0, -9.81f * dt, 0);
+					if (rb.useGravity && rb.velocity.y < 0) Land(rb, dt);
 					rb.transform.position = rb.transform.position + rb.velocity * dt;
 				}
 			}
 			Overlaps();
+		}
+
+		// A falling body comes to rest on top of a solid collider below it that is not its own.
+		static void Land(Rigidbody rb, float dt) {
+			List<Collider> solid = Engine.Enabled<Collider>().FindAll(c => !(c is WheelCollider) && !c.isTrigger);
+			float fall = rb.velocity.y * dt;
+			bool rests = false;
+			foreach (Collider a in solid) {
+				if (!ReferenceEquals(a.attachedRigidbody, rb)) continue;
+				Vector3 amin, amax, bmin, bmax;
+				a.Box(out amin, out amax);
+				foreach (Collider b in solid) {
+					if (ReferenceEquals(b.attachedRigidbody, rb)) continue;
+					b.Box(out bmin, out bmax);
+					if (bmin.x >= amax.x || amin.x >= bmax.x || bmin.z >= amax.z || amin.z >= bmax.z) continue;
+					if (bmax.y <= amin.y + 0.01f && bmax.y - amin.y > fall) {
+						fall = bmax.y - amin.y;
+						rests = true;
+					}
+				}
+			}
+			if (!rests) return;
+			rb.transform.position = rb.transform.position + new Vector3(0, fall, 0);
+			rb.velocity = new Vector3(rb.velocity.x, 0, rb.velocity.z);
 		}
 
 		// The wheel rule: motor torque speeds the body up along its forward, brake torque and a small

@@ -193,8 +193,9 @@ public class JobsTests : Gra {
 		Assert.True(Obj("info_itemu").activeSelf);
 		Assert.Equal("x" + amount, Text("iloscItemu"));
 		Assert.Equal(kind, Comp<Image>("rodzajItemu").sprite.name);
-		Cmd("wait 1");
-		Assert.True(item == null);
+		// Off the point, so that the next item there is not picked up.
+		Hero.position = Vector3.zero;
+		Assert.True(Until(() => item == null, 1));
 		Assert.False(Obj("info_itemu").activeSelf);
 		Assert.Equal(7, Gd.liczbaItemow);
 		NoErrors();
@@ -241,7 +242,7 @@ public class JobsTests : Gra {
 
 	[Fact]
 	public void J16_PlayersRobot() {
-		Play();
+		FaceTheMechs();
 		Cmd("tap iBoton robot");
 		GameObject robot = Obj("robot_gracza(Clone)");
 		Assert.InRange(Vector3.Distance(robot.transform.position, Hero.position), 4.9f, 5.1f);
@@ -249,10 +250,13 @@ public class JobsTests : Gra {
 		Assert.True(Gd.robotJestWScenie);
 		Assert.Equal(1, Gd.iloscRobotow);
 		Assert.Equal("x2", Text("iloscRobot"));
-		Hero.position = new Vector3(0, 1, 60);
+		Hero.position = new Vector3(0, 1, -250);
 		Cmd("wait 8");
 		Assert.InRange(Vector3.Distance(robot.transform.position, Hero.position), 9f, 11f);
 		Assert.True(robot.GetComponent<Animator>().GetBool("robot_biegnie") == false);
+		mojRobot mr = robot.GetComponent<mojRobot>();
+		Cmd("tap strzelaj strzelanie");
+		Assert.True(Until(() => mr.mojeZdrowie < 100, 10));
 		NoErrors();
 	}
 
@@ -286,7 +290,7 @@ public class JobsTests : Gra {
 	[Fact]
 	public void J18_Factory() {
 		Play();
-		Hero.position = new Vector3(-40, 1, 80);
+		Hero.position = new Vector3(-40, 1, 260);
 		Cmd("wait 1.5");
 		factory_ctrl factory = Comp<factory_ctrl>("fabryka");
 		GameObject piece = factory.allPieces[0];

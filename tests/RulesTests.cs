@@ -139,9 +139,10 @@ public class RulesTests : Gra {
 		Assert.Equal("Untagged", car.tag);
 		Assert.Same(car.transform, Hero.parent);
 		Vector3 at = car.transform.position;
-		Cmd("press gaz", "wait 1", "release gaz");
+		Cmd("press gaz", "wait 2", "release gaz");
 		Vector3 moved = car.transform.position - at;
-		Assert.InRange(new Vector3(moved.x, 0, moved.z).magnitude, 24f, 26f);
+		Assert.InRange(moved.magnitude, 49f, 51f);
+		Assert.InRange(moved.y, -0.01f, 0.01f);
 		Cmd("tap main_character driveVehicle");
 		Assert.Equal("auto", car.tag);
 		Assert.True(car.GetComponent<samochod_ctrl>().enabled);
