@@ -17,7 +17,9 @@ public class bronie : MonoBehaviour {
 		}
 		else {
 			// Folds with the same index, hiding children from 0 upward, then hides the whole
-			// container.
+			// container; an unfolding still running is stopped first.
+			CancelInvoke();
+			cyfraBroni = 0;
 			InvokeRepeating("zwinBronie", 0.05f, 0.05f);
 		}
 	}

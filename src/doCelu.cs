@@ -61,10 +61,10 @@ public class doCelu : MonoBehaviour {
 			if (coll.collider.tag == "auto" || coll.collider.tag == "factory"){
 				if (coll.collider.tag == "factory"){
 					// A factory keeps its wreck as child 0 and a car keeps it as child 1. A car
-					// with no children leaves wrak unset or holding the value from an earlier hit.
+					// with no child 1 has no wreck to show.
 					wrak = coll.transform.GetChild(0);
 					globalData.dataGlobal.fabryki.Remove(coll.transform.gameObject);
-				}else if ( coll.transform.childCount != 0){
+				}else if ( coll.transform.childCount > 1){
 					wrak = coll.transform.GetChild(1);
 				}
 				
@@ -73,8 +73,10 @@ public class doCelu : MonoBehaviour {
 				coll.collider.tag = "Untagged";
 				// The wreck is unparented first so that it survives when its parent is destroyed
 				// below.
-				wrak.SetParent (null);
-				wrak.gameObject.SetActive(true);
+				if (wrak != null){
+					wrak.SetParent (null);
+					wrak.gameObject.SetActive(true);
+				}
 
 				dodajWynik(coll);
 

@@ -258,9 +258,10 @@ public class mainCharacterCtrl : MonoBehaviour {
                 if (Vector3.Distance(transform.position, globalData.dataGlobal.hakPosition) > 10f) {
                     if ((!_animator.GetCurrentAnimatorStateInfo(0).IsName("bazooka_hak")) && (globalData.dataGlobal.uruchomHak)) {
 
-                        // The sound, line reset and hook count charge happen only while no
-                        // hakEffectStart is pending, so a single hook firing is charged once even
-                        // though this block runs every physics step until the animation starts.
+                        // The sound, line reset, hook count charge and hakEffectStart happen only
+                        // while no hakEffectStart is pending, so a single hook firing is charged and
+                        // started once even though this block runs every physics step until the
+                        // animation starts.
                         if (!IsInvoking("hakEffectStart")) {
                             AudioSource aSource = GetComponent<AudioSource>();
                             aSource.enabled = true;
@@ -279,9 +280,9 @@ public class mainCharacterCtrl : MonoBehaviour {
                             PlayerPrefs.Save();
 
                             iloscHak.text = "x" + iloscPoOdjeciu.ToString();
+                            Invoke("hakEffectStart", 0.2f);
                         }
 
-                        Invoke("hakEffectStart", 0.2f);
 
                         
 

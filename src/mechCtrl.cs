@@ -188,6 +188,8 @@ public class mechCtrl : MonoBehaviour {
 
     private void przestanAtakowac() {
         attack = false;
+        // One idle cycle only, however often the attack is stopped.
+        CancelInvoke("kontroler");
         sygnal[0].SetActive(true);
         sygnal[1].SetActive(false);
         InvokeRepeating("kontroler",0f,1f);

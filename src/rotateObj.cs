@@ -139,7 +139,8 @@ public class rotateObj : MonoBehaviour {
 	/// Hides the shown panel and then destroys the pickup.
 	/// </summary>
 	void deactiv(){
-		proxyChild.transform.gameObject.SetActive(false);
+		if(proxyChild != null)
+			proxyChild.transform.gameObject.SetActive(false);
 		Destroy(transform.gameObject);
 	}
 }

@@ -53,13 +53,12 @@ public class strzelaj : MonoBehaviour {
 		}
 	}
 	/// <summary>
-	/// Repeats every 0.05 s until the animator is out of transition, then stops every invoke on
-	/// this component.
+	/// Repeats every 0.05 s until the animator is out of transition, then stops itself.
 	/// </summary>
 	void koniecAnim(){
 		if(mainCharAnim.IsInTransition(0) == false){
 			mainCharAnim.SetBool("strzela", false); 	
-			CancelInvoke();
+			CancelInvoke("koniecAnim");
 		}
 	}
 

@@ -155,6 +155,14 @@ public class JobsTests : Gra {
 		Assert.InRange(PlayerPrefs.GetInt("exp"), 1, 8);
 		Assert.Equal(Gd.wynik, PlayerPrefs.GetInt("score"));
 		Assert.True(Gd.poziomZadowolenia > 0.99f);
+		// A car without its wreck is still destroyed and scored.
+		Assert.True(Until(() => !Gd.mozeStrzelac && Gd.auta.Any(a => a.tag == "auto" && a.transform.position == Gd.cel), 10));
+		car = Aimed();
+		car.transform.GetChild(1).SetParent(null);
+		int wynik = Gd.wynik;
+		Cmd("tap strzelaj strzelanie");
+		Assert.True(Until(() => car == null, 3));
+		Assert.True(Gd.wynik > wynik);
 		Host.Start(prefs);
 		Assert.Equal(PlayerPrefs.GetInt("score"), Gd.wynik);
 	}
@@ -217,6 +225,10 @@ public class JobsTests : Gra {
 		Vector3 at = wreck.transform.position;
 		Cmd("wait 0.5");
 		Assert.True(wreck.transform.position.z - at.z > 10);
+		// Fewer free points than mechs missing: the free ones are filled and the game goes on.
+		Gd.liczbaMechow = 7;
+		Assert.True(System.Threading.Tasks.Task.Run(() => Gd.dodajMecha()).Wait(1000));
+		Assert.Equal(9, Gd.liczbaMechow);
 		NoErrors();
 	}
 
