@@ -283,7 +283,6 @@ public class mainCharacterCtrl : MonoBehaviour {
                             Invoke("hakEffectStart", 0.2f);
                         }
 
-
                         
 
                     }
